@@ -32,3 +32,6 @@ using System.Runtime.InteropServices;
 //
 [assembly: AssemblyVersion("1.0.0.0")]
 [assembly: AssemblyFileVersion("1.0.0.0")]
+
+// The tests call ModuleUninitializer, which is internal.
+[assembly: InternalsVisibleTo("mach_plugin.Tests")]
