@@ -81,8 +81,8 @@ public class XMLNetProfileTests : TempFolder
             File.WriteAllText(Path.Combine("C:\\Mach3\\i4s", i + ".bkp"), "");
         // The search starts from the first listed entry, so the oldest is one listed after it.
         oldest = new DirectoryInfo("C:\\Mach3\\i4s").GetFileSystemInfos()[39].Name;
-        File.SetLastWriteTime(Path.Combine("C:\\Mach3\\i4s", oldest), new DateTime(2000, 1, 1));
         File.WriteAllText("C:\\Mach3\\i4s\\" + oldest, "older backup");
+        File.SetLastWriteTime(Path.Combine("C:\\Mach3\\i4s", oldest), new DateTime(2000, 1, 1));
         File.WriteAllText("profile.xml", "<profile />");
 
         new XMLNetProfile("profile.xml", "mach_plugin", true).Backup();
