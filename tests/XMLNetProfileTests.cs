@@ -9,6 +9,8 @@ public class XMLNetProfileTests : TempFolder
     public void EntriesReadBackAfterSaveAndLoad()
     {
         XMLNetProfile profile = new XMLNetProfile("profile.xml", "mach_plugin", true);
+        XMLNetProfile read = new XMLNetProfile("profile.xml", "mach_plugin", true);
+
         profile.WriteBool("Axis/Home", true);
         profile.WriteInt("Axis/X", -42);
         profile.WriteDouble("Axis/Y", 1.25);
@@ -16,7 +18,6 @@ public class XMLNetProfileTests : TempFolder
         profile.WriteString("Lower", "true");
         Assert.True(profile.Save());
 
-        XMLNetProfile read = new XMLNetProfile("profile.xml", "mach_plugin", true);
         Assert.True(read.Load());
         Assert.True(read.ReadBool("Axis/Home"));
         Assert.Equal(-42, read.ReadInt("Axis/X"));
