@@ -67,7 +67,7 @@ public class XMLNetProfile
             writer = new XmlTextWriter(profileFileSpec, Encoding.ASCII);
             writer.Formatting = Formatting.Indented;
 
-            profileDocument.WriteContentTo((XmlWriter)writer);
+            profileDocument.WriteContentTo(writer);
 
             writer.Close();
         }
@@ -179,7 +179,7 @@ public class XMLNetProfile
             writer = new XmlTextWriter(profileFileSpec, Encoding.ASCII);
             writer.Formatting = Formatting.Indented;
 
-            profileDocument.WriteContentTo((XmlWriter)writer);
+            profileDocument.WriteContentTo(writer);
 
             writer.Close();
         }
@@ -351,7 +351,7 @@ public class XMLNetProfile
 
         while (pathComponentEnum.MoveNext())
         {
-            pathComponent = (string)(pathComponentEnum.Current);
+            pathComponent = pathComponentEnum.Current;
 
             // Once a level is missing, node stays null for the rest of the path.
             if (node != null)
@@ -410,7 +410,7 @@ public class XMLNetProfile
 
         while (pathComponentEnum.MoveNext())
         {
-            pathComponent = (string)pathComponentEnum.Current;
+            pathComponent = pathComponentEnum.Current;
 
             childNode = node.FirstChild;
 
