@@ -31,7 +31,6 @@ public class XMLNetProfile
     /// </summary>
     public bool Load()
     {
-        XmlException e = null;
         bool s = true;
 
 
@@ -39,9 +38,8 @@ public class XMLNetProfile
         {
             profileDocument.Load(profileFileSpec);
         }
-        catch (XmlException x)
+        catch (XmlException e)
         {
-            e = x;
             MessageBox.Show("Warning1 - " + e.Message, profileFileSpec);
             MessageBox.Show("Warning1 - " + e.Message, "XMLNetProfile");
             s = false;
@@ -58,7 +56,6 @@ public class XMLNetProfile
     {
         XmlTextWriter writer = null;
         bool s;
-        XmlException e = null;
 
         s = true;
         try
@@ -71,9 +68,8 @@ public class XMLNetProfile
 
             writer.Close();
         }
-        catch (XmlException x)
+        catch (XmlException e)
         {
-            e = x;
             MessageBox.Show("Warning2 - " + e.Message, "XMLNetProfile");
             s = false;
         }
@@ -104,9 +100,6 @@ public class XMLNetProfile
     /// </summary>
     public bool Backup() 
     {
-        XmlException e = null;
-
-
         string fsp1;
         string fsp2 = null,tmpfsp;
         tmpfsp = null;
@@ -161,8 +154,7 @@ public class XMLNetProfile
 
         if (files.Length < 40)
         {
-            int h = files.Length+1;
-            fsp1 = "C:\\Mach3\\i4s\\" + (h).ToString() + ".bkp";
+            fsp1 = "C:\\Mach3\\i4s\\" + (files.Length + 1).ToString() + ".bkp";
         }
 
 
@@ -183,9 +175,8 @@ public class XMLNetProfile
 
             writer.Close();
         }
-        catch (XmlException x)
+        catch (XmlException e)
         {
-            e = x;
             MessageBox.Show("Warning2 - " + e.Message, "XMLNetProfile");
             s = false;
         }
@@ -288,15 +279,13 @@ public class XMLNetProfile
     /// </summary>
     public void WriteBool(string entry, bool value)
     {
-        bool a = value;
-        WriteString(entry, a.ToString());
+        WriteString(entry, value.ToString());
 
     }
     
     public void WriteInt(string entry, int value)
     {
-        int a = value;
-        WriteString(entry, a.ToString());
+        WriteString(entry, value.ToString());
     }
 
     /// <summary>
@@ -304,8 +293,7 @@ public class XMLNetProfile
     /// </summary>
     public void WriteDouble(string entry, double value)
     {
-        double a = value;
-        WriteString(entry, a.ToString());
+        WriteString(entry, value.ToString());
     }
 
     public void WriteString(string entry, string value)
