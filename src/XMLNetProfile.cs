@@ -80,7 +80,6 @@ public class XMLNetProfile
     {
         string fsp1;
         string fsp2 = null;
-        fsp1 = null;
         fsp2 = "C:\\Mach3\\Plugins\\Gcode";
         if (!Directory.Exists(fsp2))
         {
@@ -102,7 +101,6 @@ public class XMLNetProfile
     {
         string fsp1;
         string fsp2 = null,tmpfsp;
-        tmpfsp = null;
 
         DirectoryInfo dir = null;
         FileSystemInfo[] files = null;
@@ -259,7 +257,6 @@ public class XMLNetProfile
         XmlNode node = null;
         string s;
 
-        s = null;
         node = FindEntry(entry);
         s = defaultValue;
         if (node != null)
@@ -320,9 +317,6 @@ public class XMLNetProfile
         string pathComponent;
         char[] charSeparator = null;
 
-        node = null;
-        pathComponentEnum = null;
-
         pathComponents = new StringCollection();
         charSeparator = new char[1];
         charSeparator[0] = '/';
@@ -372,10 +366,6 @@ public class XMLNetProfile
         StringEnumerator pathComponentEnum;
         string pathComponent;
         char[] charSeparator = null;
-
-        node = null;
-        pathComponentEnum = null;
-        pathComponent = null;
 
         pathComponents = new StringCollection();
         charSeparator = new char[1];
